@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Security.Principal;
-using Sony.PELVOVAN.Utility.Components;
 
 namespace Sony.PELVOVAN.Utility.VPSU
 {

@@ -301,31 +301,6 @@ namespace Sony.PELVOVAN.Utility.VPSU
         private const int SW_SHOW = 5;
         #endregion
 
-        #region Structures
-        //FileInfomation struct
-        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
-        internal struct FileInfomation
-        {
-
-            /// <summary>
-            /// Static fields are not marshalled, so the native layout holds only the three instance
-            /// fields below.
-            /// </summary>
-            public static readonly int PATH_SIZE = PInvoke.Win32.MAX_PATH;
-            internal uint m_dwAttributes;
-            /// <summary>
-            /// With CharSet.Unicode, a ByValTStr of 260 is 260 UTF-16 characters, or 520 bytes.
-            /// With the 4-byte attribute field and 160 bytes for the 80-character type name, the
-            /// marshalled size is 4 + 520 + 160 = 684 bytes.
-            /// </summary>
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
-            internal string m_szDisplayName;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)]
-            internal string m_szTypeName;
-
-        };
-        #endregion
-
         #region API_1
         //analysis shor cut for path and argument information
         [DllImport("VPSUDll.dll", EntryPoint = "ParseLnk", CharSet = CharSet.Unicode)]
