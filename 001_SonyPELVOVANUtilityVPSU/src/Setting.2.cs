@@ -508,17 +508,17 @@ namespace Sony.PELVOVAN.Utility.VPSU
             }
             m_CommonSetting.PicNum = this.m_BackgroundList.Count.ToString();
             //style
-            if (configuration.m_WallPapers.m_WallPaperStyle == 0)//Stretch
+            if (configuration.m_WallPapers.m_WallPaperStyle == 0)//Center
             {
                 this.comboBoxStyle.Text = this.comboBoxStyle.Items[0].ToString();
                 m_CommonSetting.Style = "0";
             }
-            else if (configuration.m_WallPapers.m_WallPaperStyle == 1)//Tile
+            else if (configuration.m_WallPapers.m_WallPaperStyle == 1)//Stretch
             {
                 this.comboBoxStyle.Text = this.comboBoxStyle.Items[2].ToString();
                 m_CommonSetting.Style = "1";
             }
-            else if (configuration.m_WallPapers.m_WallPaperStyle == 2)//Center
+            else if (configuration.m_WallPapers.m_WallPaperStyle == 2)//Tile
             {
                 this.comboBoxStyle.Text = this.comboBoxStyle.Items[1].ToString();
                 m_CommonSetting.Style = "2";

@@ -267,7 +267,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 							comboBoxStyle.Enabled = true;
 
 							int mode = 0;
-							// Items are added in the order Center, Stretch, Tile, so index 2 maps
+							// Items are added in the order Center, Tile, Stretch, so index 2 maps
 							// to mode 1 (stretch) and index 1 to mode 2 (tile).
 							if (comboBoxStyle.Text == comboBoxStyle.Items[0].ToString())
 							{
@@ -357,8 +357,8 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			// The style entries must be added before the Update calls, which may select a style by
 			// its text.
 			comboBoxStyle.Items.Add(StringTable.BACKGROUND_CENTER);
-			comboBoxStyle.Items.Add(StringTable.BACKGROUND_STRETCH);
 			comboBoxStyle.Items.Add(StringTable.BACKGROUND_TILE);
+			comboBoxStyle.Items.Add(StringTable.BACKGROUND_STRETCH);
 
 			this.UpdateCommonSetting();
 			this.UpdateBackgroundSetting();
