@@ -23,11 +23,6 @@ namespace Tests
 			return form;
 		}
 
-		private static void Select(ListBox list, int index)
-		{
-			list.SelectedIndex = index;
-		}
-
 		[Fact]
 		public void CloseListAddsModifiesDeletesAndRefusesADuplicateName()
 		{
@@ -44,7 +39,7 @@ namespace Tests
 			Assert.Equal("Eyes", list.Items[0]);
 
 			list.Enabled = true;
-			Select(list, 0);
+			list.SelectedIndex = 0;
 			Call(form, "buttonDeleteCloseApp_Click", null, EventArgs.Empty);
 			Assert.Empty(list.Items);
 			Assert.Empty(Field<ArrayList>(form, "m_closeAppList"));
@@ -66,7 +61,7 @@ namespace Tests
 			Assert.False(form.SaveModify("openApp", "Other", "/usr/bin/viewer", "", "", "0"));
 
 			list.Enabled = true;
-			Select(list, 0);
+			list.SelectedIndex = 0;
 			Answer = DialogResult.Cancel;
 			Call(form, "button_DeleteOpenApp_Click", null, EventArgs.Empty);
 			Assert.Equal(2, list.Items.Count);
