@@ -49,7 +49,7 @@ namespace Tests
 		}
 
 		/// <summary>Starts the control program through its Main; whileRunning runs once its window is up.</summary>
-		private static void Start(Action<VPSUControl> whileRunning, bool closeAfter = true)
+		private static void Start(Action<VPSUControl> whileRunning)
 		{
 			VPSUControl form = null;
 			EventHandler idle = null;
@@ -60,7 +60,7 @@ namespace Tests
 				Application.Idle -= idle;
 				if (whileRunning != null)
 					whileRunning(form);
-				if (closeAfter && !form.IsDisposed)
+				if (!form.IsDisposed)
 					form.Close();
 			};
 			Application.Idle += idle;
@@ -131,20 +131,39 @@ namespace Tests
 			Assert.True(WaitFor(() => File.Exists(started) && File.ReadAllText(started).Trim() == Folder));
 		}
 
+		/// <summary>The control program from bin/ as the README starts it, in this run's HOME and stand-in state.</summary>
+		private static Process Run(string file, string arguments)
+		{
+			ProcessStartInfo info = new ProcessStartInfo(file, arguments);
+			info.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
+			info.UseShellExecute = false;
+			return Process.Start(info);
+		}
+
 		[Fact]
-		public void SecondStartPutsBackTheDesktopAndClosesTheFirst()
+		public void EachStartSwitchesTheModeInTurnAndEveryCopyExitsCleanly()
 		{
 			Prepare();
-			VPSUControl first = null;
-			Start(form =>
+			// A system tray on the display, so the tray icon is really shown as it is on a desktop.
+			Process tray = Run("trayer", "--edge top --align right --widthtype pixel --width 120 --height 32");
+			Process third = null;
+			try
 			{
-				first = form;
-				// The second copy as Main starts it, its window shown on this thread's loop: its Load
-				// closes it (Mono's Show then trips over the disposed form) and posts WM_CLOSE to the first.
-				Assert.Throws<ObjectDisposedException>(() => new VPSUControl().Show());
-			}, false);
-			Assert.True(first.IsDisposed);
-			AssertDesktopPutBack();
+				Process first = Run("mono", "\"" + Program + "\"");
+				Assert.True(WaitFor(() => State("volume") == "30" && VPSUControl.FindWindow(null, "VPSUControl") != IntPtr.Zero));
+				Process second = Run("mono", "\"" + Program + "\"");
+				Assert.True(second.WaitForExit(30000) && first.WaitForExit(30000));
+				Assert.Equal(new[] { 0, 0 }, new[] { second.ExitCode, first.ExitCode });
+				Assert.Equal("70", State("volume"));
+				third = Run("mono", "\"" + Program + "\"");
+				Assert.True(WaitFor(() => State("volume") == "30"));
+			}
+			finally
+			{
+				if (third != null && !third.HasExited)
+					third.Kill();
+				tray.Kill();
+			}
 		}
 
 		[Fact]

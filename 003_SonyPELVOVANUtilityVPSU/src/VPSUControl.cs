@@ -153,6 +153,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			this.Text = "VPSUControl";
 			this.WindowState = System.Windows.Forms.FormWindowState.Minimized;
 			this.Load += new System.EventHandler(this.VPSUControl_Load);
+			this.Closed += new System.EventHandler(this.VPSUControl_Closed);
 
 		}
 		#endregion
@@ -181,7 +182,15 @@ namespace Sony.PELVOVAN.Utility.VPSU
 				MessageBox.Show(StringTable.DLL_NOT_FOUND,StringTable.PRESENTATION_SETTING_FORM,MessageBoxButtons.OK,MessageBoxIcon.Warning);
 				return;
 			}
-			System.Windows.Forms.Application.Run(new VPSUControl());
+			try
+			{
+				System.Windows.Forms.Application.Run(new VPSUControl());
+			}
+			catch (ObjectDisposedException)
+			{
+				// Mono raises Load before the handle exists, so the second start's Close() in
+				// VPSUControl_Load has disposed the form before Run shows it: end normally.
+			}
 		}
 
 		/// <summary>
@@ -598,6 +607,11 @@ namespace Sony.PELVOVAN.Utility.VPSU
 				}
 			}
 			this.Hide();
+		}
+		// Mono's NotifyIcon, still visible when the process ends, hangs or aborts in its finalizer.
+		private void VPSUControl_Closed(object sender, EventArgs e)
+		{
+			notifyIconVPSU.Visible = false;
 		}
 		//プロパティを起動MENU 
 		private void menuItemSetting_Click(object sender, System.EventArgs e)
