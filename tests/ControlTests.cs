@@ -131,7 +131,7 @@ namespace Tests
 			Assert.True(WaitFor(() => File.Exists(started) && File.ReadAllText(started).Trim() == Folder));
 		}
 
-		/// <summary>The control program from bin/ as the README starts it, in this run's HOME and stand-in state.</summary>
+		/// <summary>Starts a program in bin/, as the README starts them, with this run's HOME and stand-in state.</summary>
 		private static Process Run(string file, string arguments)
 		{
 			ProcessStartInfo info = new ProcessStartInfo(file, arguments);
@@ -154,7 +154,7 @@ namespace Tests
 				Process second = Run("mono", "\"" + Program + "\"");
 				Assert.True(second.WaitForExit(30000) && first.WaitForExit(30000));
 				Assert.Equal(new[] { 0, 0 }, new[] { second.ExitCode, first.ExitCode });
-				Assert.Equal("70", State("volume"));
+				AssertDesktopPutBack();
 				third = Run("mono", "\"" + Program + "\"");
 				Assert.True(WaitFor(() => State("volume") == "30"));
 			}
