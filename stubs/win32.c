@@ -244,6 +244,14 @@ intptr_t SHGetFileInfo(const char *path, int attributes, FileInfo *info, int siz
 	return 1;
 }
 
+extern int GdipDisposeImage(void *image);
+
+/* Frees an icon that SHGetFileInfo made. */
+int DestroyIcon(intptr_t icon)
+{
+	return icon && GdipDisposeImage((void *)icon) == 0;
+}
+
 /* There are no short names here: an existing path is its own long name. */
 unsigned int GetLongPathName(const char *path, char *buffer, unsigned int size)
 {

@@ -160,17 +160,27 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AddedWallpaperGetsItsRowAndIcon()
+		public void AddedWallpaperGetsItsRowAndIconAndEachPositionPreviewsAsNamed()
 		{
 			Setting form = Open();
 			string picture = Path.Combine(Folder, "sea.bmp");
-			new System.Drawing.Bitmap(8, 8).Save(picture, System.Drawing.Imaging.ImageFormat.Bmp);
+			new System.Drawing.Bitmap(64, 64).Save(picture, System.Drawing.Imaging.ImageFormat.Bmp);
 			Assert.True(form.GetListItem("background", picture, "", "", ""));
 			ListBox list = Field<ListBox>(form, "listBoxBackground");
 			Assert.Equal(2, list.Items.Count);
 			Assert.EndsWith("sea", (string)list.Items[1]);
 			Assert.Equal(1, list.SelectedIndex);
 			Assert.Equal(2, Field<ImageList>(form, "imageListVPSU").Images.Count);
+
+			// Each position previews as its name says: Stretch fills the box, Tile repeats the picture behind it.
+			ComboBox style = Field<ComboBox>(form, "comboBoxStyle");
+			PictureBox preview = Field<PictureBox>(form, "pictureBoxBackground");
+			style.SelectedItem = StringTable.BACKGROUND_STRETCH;
+			Assert.Equal(PictureBoxSizeMode.StretchImage, preview.SizeMode);
+			Assert.NotNull(preview.Image);
+			style.SelectedItem = StringTable.BACKGROUND_TILE;
+			Assert.Null(preview.Image);
+			Assert.NotNull(preview.BackgroundImage);
 		}
 	}
 }

@@ -576,9 +576,10 @@ namespace Sony.PELVOVAN.Utility.VPSU
 		}
 
 		/// <summary>
-		/// Returns the text unchanged when it has no '%'. Otherwise it returns the concatenated
-		/// values of the variables named between '%' pairs, so "%SystemRoot%" becomes that
-		/// variable's value. An unset variable adds nothing, and an unmatched '%' ends the scan.
+		/// Returns the text unchanged when it has no '%'. Otherwise each variable named between
+		/// '%' pairs is replaced by its value, so "%SystemRoot%\Temp" becomes that variable's
+		/// value followed by "\Temp". An unset variable adds nothing, and an unmatched '%' ends
+		/// the scan.
 		/// </summary>
 		private string ParseValue(string obj)
 		{
@@ -610,10 +611,10 @@ namespace Sony.PELVOVAN.Utility.VPSU
 						}
 					}
 				}
-				retvalue = "";
+				retvalue = obj;
 				foreach (string str in Values)
 				{
-					retvalue = retvalue + System.Environment.GetEnvironmentVariable(str);
+					retvalue = retvalue.Replace(sign + str + sign, System.Environment.GetEnvironmentVariable(str));
 				}
 			}
 			return retvalue;

@@ -57,6 +57,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
                         }
                     }
                 }
+                dlg.Dispose();
             }
             catch (Exception ex)
             {
@@ -198,7 +199,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
                         names = item.Split(new char[] { '\\' });
                         string compName1 = (string)names[names.Length - 1];
                         names = compName1.Split(new char[] { '.' });
-                        compName = (string)names[0];
+                        compName = string.Join(".", names, 0, Math.Max(names.Length - 1, 1));
 
                         backGround.BackGroundPathName = item;
                         backGround.BackGroundShowName = compName;
@@ -224,12 +225,14 @@ namespace Sony.PELVOVAN.Utility.VPSU
         {
             CloseApplicationForm closeappform = new CloseApplicationForm("closeApp",this,"","","");           
             closeappform.ShowDialog();
+            closeappform.Dispose();
         }
 
         private void buttonAddOpenApp_Click(object sender, System.EventArgs e)
         {
             OpenApplicationForm openappform = new OpenApplicationForm("openApp",this ,"","","","","");           
             openappform.ShowDialog();
+            openappform.Dispose();
         }
 
 
@@ -271,6 +274,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
                 POWER_COUNT = POWER_PATH.SubKeyCount;
                 POWER_NAMES = new string[POWER_COUNT];
                 POWER_NAMES = POWER_PATH.GetSubKeyNames();
+                POWER_PATH.Close();
             }
             catch (Exception ex)
             {
@@ -323,7 +327,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
                     POWER_CONFIGURATION_PATH = PowerDefaultExist(StringTable.POWER_DEFAULT);
                 }
             }
-            this.m_CommonSetting.PowerPolicy = configuration.m_Common.m_PowerPolicy;
+            this.m_CommonSetting.PowerPolicy = POWER_CONFIGURATION_PATH;
             this.comboBoxPowerMode.Text = POWER_CONFIGURATION_PATH;
             this.comboBoxPowerMode.DropDownStyle = ComboBoxStyle.DropDownList;
 
@@ -368,6 +372,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
                     this.checkBoxPowerMode.Enabled = false;
                     this.comboBoxPowerMode.Enabled = false;
                     this.comboBoxPowerMode.Text = m_dataManage.ReadFromRegistryLocal(POWER_LOCAL, "PowerPolicy");
+                    this.m_CommonSetting.PowerPolicy = this.comboBoxPowerMode.Text;
                 }
             }
             catch (Exception e1)
@@ -451,7 +456,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
                     string[] names = appi.Split(new char[] {'\\'});
                     string compName1 = (string)names[names.Length - 1];
                     names = compName1.Split(new char[] {'.'});
-                    string compName = names[0];
+                    string compName = string.Join(".", names, 0, Math.Max(names.Length - 1, 1));
                     background.BackGroundShowName = compName;
                     backgroundPre.BackGroundShowName = compName;
              

@@ -555,7 +555,9 @@ namespace Sony.PELVOVAN.Utility.VPSU
 							|| sShowName[sShowName.Length - 1].ToUpper() == "PELVOVAN PRESENTATION SETTING.EXE"
 							|| !File.Exists(path))
 						{
+							// One file that is refused refuses the whole drag.
 							e.Effect = DragDropEffects.None;
+							break;
 						}
 						else
 						{

@@ -490,7 +490,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 
 		/// <summary>
 		/// Returns null when Icon.FromHandle rejects the handle, such as when SHGetFileInfo found
-		/// no icon. The native icon handle is never destroyed here.
+		/// no icon. The icon returned is a copy, so the native icon handle is destroyed here.
 		/// </summary>
 		public static Icon GetSmallIcon(string path)
 		{
@@ -499,13 +499,23 @@ namespace Sony.PELVOVAN.Utility.VPSU
 				Marshal.SizeOf(fullPath), (int)(Setting.FileInfoIcon.GetFileInfoFlags.SHGFI_ICON | Setting.FileInfoIcon.GetFileInfoFlags.SHGFI_SMALLICON));
 			try
 			{
-				return Icon.FromHandle(fullPath.hIcon);
+				return (Icon)Icon.FromHandle(fullPath.hIcon).Clone();
 			}
 			catch
 			{
 				return null;
 			}
+			finally
+			{
+				if (fullPath.hIcon != IntPtr.Zero)
+				{
+					DestroyIcon(fullPath.hIcon);
+				}
+			}
 		}
+
+		[DllImport("user32.dll")]
+		private static extern bool DestroyIcon(IntPtr hIcon);
 
 
 		private void listBoxBackground_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
@@ -553,9 +563,9 @@ namespace Sony.PELVOVAN.Utility.VPSU
 					// Icons in the image list are matched to list entries by index, so both lists
 					// must stay in the same order.
 					e.Graphics.DrawImage(imageListVPSU.Images[e.Index], e.Bounds.X, e.Bounds.Y, 16, 16);
-					// Text starts at x=13, so it overlaps the 16-pixel icon by 3 pixels and
-					// ignores any horizontal scroll offset in e.Bounds.X.
-					Rectangle r = new Rectangle( new System.Drawing.Point( 13 ,e.Bounds.Y) , e.Bounds.Size );
+					// Text starts right after the 16-pixel icon, both moved by the horizontal
+					// scroll offset in e.Bounds.X.
+					Rectangle r = new Rectangle( new System.Drawing.Point( e.Bounds.X + 16 ,e.Bounds.Y) , e.Bounds.Size );
 					e.Graphics.DrawString(listBoxBackground.Items[e.Index].ToString(), e.Font, b,r,StringFormat.GenericDefault);
 				}
 			}
@@ -650,9 +660,9 @@ namespace Sony.PELVOVAN.Utility.VPSU
 						{
 							checkBoxVolume.Focus();
 						}
-						// This runs after the check above, so a single Up press from the track bar
-						// moves focus on to the screensaver box.
-						if (checkBoxVolume.Focused == true)
+						// Only when the press did not start on the track bar, so Up from the track
+						// bar stops at the volume box.
+						else if (checkBoxVolume.Focused == true)
 						{
 							checkBoxScreensaver.Focus();
 						}

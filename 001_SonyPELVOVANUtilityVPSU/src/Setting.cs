@@ -253,7 +253,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
             {
                 if ((process.Id != current.Id) &&
                     (Assembly.GetExecutingAssembly().
-                    Location.Replace("/", "\\") == current.MainModule.FileName))
+                    Location.Replace("/", "\\") == process.MainModule.FileName))
                 {
                     // Returns the first match in the order GetProcessesByName gives, excluding
                     // this process by its Id.
@@ -319,7 +319,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
         
         //used for launch image
         [DllImport("shell32.dll", CharSet = CharSet.Auto)]
-        public static extern bool ShellExecute(IntPtr hwnd, string lpOperation, string lpFile, string lpParameters, string lpDirectory, int nShowCmd);
+        public static extern IntPtr ShellExecute(IntPtr hwnd, string lpOperation, string lpFile, string lpParameters, string lpDirectory, int nShowCmd);
 		#endregion
 		
         #endregion
