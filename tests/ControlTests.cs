@@ -126,16 +126,16 @@ namespace Tests
 			Assert.Equal("1", Reg(@"Control Panel\PowerCfg", "CurrentPowerPolicy"));
 			Assert.Equal(new[] { "70", "True", "1", "/pictures/old.bmp", "0" }, new[] { Reg(Activity0, "VolumeValue"),
 				Reg(Activity0, "VolumeMute"), Reg(Activity0, "SetScreenSaver"), Reg(Activity0, "BackGroundPathName"), Reg(Activity0, "PowerPolicy") });
-			Assert.Equal(Directory.GetCurrentDirectory() + "\\" + Program, Reg(RunPath, Program));
+			Assert.Equal(Application.StartupPath + "\\" + Program, Reg(RunPath, Program));
 			string started = Path.Combine(Folder, "started");
 			Assert.True(WaitFor(() => File.Exists(started) && File.ReadAllText(started).Trim() == Folder));
 		}
 
-		/// <summary>Starts a program in bin/, as the README starts them, with this run's HOME and stand-in state.</summary>
-		private static Process Run(string file, string arguments)
+		/// <summary>Starts a program in bin/ (or in folder), as the README starts them, with this run's HOME and stand-in state.</summary>
+		private static Process Run(string file, string arguments, string folder = null)
 		{
 			ProcessStartInfo info = new ProcessStartInfo(file, arguments);
-			info.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
+			info.WorkingDirectory = folder ?? AppDomain.CurrentDomain.BaseDirectory;
 			info.UseShellExecute = false;
 			return Process.Start(info);
 		}
@@ -149,8 +149,11 @@ namespace Tests
 			Process third = null;
 			try
 			{
-				Process first = Run("mono", "\"" + Program + "\"");
-				Assert.True(WaitFor(() => State("volume") == "30" && VPSUControl.FindWindow(null, "VPSUControl") != IntPtr.Zero));
+				// The first copy starts from another folder; its Run value still names the program in bin/.
+				string bin = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
+				Process first = Run("mono", "\"" + Path.Combine(bin, Program) + "\"", Folder);
+				Assert.True(WaitFor(() => State("volume") == "30" && VPSUControl.FindWindow(null, "VPSUControl") != IntPtr.Zero && Reg(RunPath, Program) != null));
+				Assert.Equal(bin + "\\" + Program, Reg(RunPath, Program));
 				Process second = Run("mono", "\"" + Program + "\"");
 				Assert.True(second.WaitForExit(30000) && first.WaitForExit(30000));
 				Assert.Equal(new[] { 0, 0 }, new[] { second.ExitCode, first.ExitCode });

@@ -266,12 +266,12 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			//WindowのタイトルからProcess名
 			//Processを取得
 			string[]	file = fileName.Split('\\');
-			// The process name is the file name up to its first dot, so "C:\Apps\viewer.exe" gives
-			// "viewer".
+			// The process name is the file name without its extension, so "C:\Apps\viewer.exe"
+			// gives "viewer".
 			string		buff;
 			buff = file[file.Length-1];
 			file = buff.Split('.');
-			buff = file[0];
+			buff = string.Join(".", file, 0, Math.Max(file.Length - 1, 1));
 			WinAPI		winAPI = new WinAPI();
 			int			ret = 0;
 			Process[] loadProceses = Process.GetProcessesByName(buff);
@@ -441,6 +441,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 						count = key.SubKeyCount;
 						arrKeyNames = new string[count];
 						arrKeyNames = key.GetSubKeyNames();
+						key.Close();
 					}
 					catch(Exception e)
 					{
@@ -582,7 +583,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 				SaveSystemSetting();
 				SetSystemState();
 				//Runのレジストリに登録を行う
-				m_DataManage.WriteToRegistry(RUN_PATH, PELVOVAN_PRESENTATION, Directory.GetCurrentDirectory()+"\\"+PELVOVAN_PRESENTATION);
+				m_DataManage.WriteToRegistry(RUN_PATH, PELVOVAN_PRESENTATION, Application.StartupPath+"\\"+PELVOVAN_PRESENTATION);
 				notifyIconVPSU.Visible = true;
 			}
 			else
@@ -596,6 +597,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 					//まずレジストリのRUNKeyから登録を抹消
 					RegistryKey key = Registry.CurrentUser.OpenSubKey(RUN_PATH, true); 
 					key.DeleteValue(PELVOVAN_PRESENTATION, true);
+					key.Close();
 					//main FormにClose、Quitメッセージを投げる
 					Message message = Message.Create(this.hwnd_win,WM_CLOSE,(IntPtr)0,(IntPtr)0);
 					PostMessage(message.HWnd,message.Msg,message.WParam,message.LParam);
