@@ -432,10 +432,16 @@ namespace Sony.PELVOVAN.Utility.VPSU
 				finally
 				{
 					// The finally block flushes and closes the writer even when the inner catch
-					// returns false, so the file handle is always released.
-					writte.Flush();
-					writte.Close();
-					writte = null;
+					// returns false or the flush fails, so the file handle is always released.
+					try
+					{
+						writte.Flush();
+					}
+					finally
+					{
+						writte.Close();
+						writte = null;
+					}
 				}
 				return true;
 			}

@@ -26,11 +26,11 @@ namespace Sony.PELVOVAN.Utility.VPSU
 
 		/// <summary>
 		/// Returns null when the key or value is missing, because the NullReferenceException from
-		/// GetValue is caught.
+		/// GetValue is caught; a key that was opened is closed either way.
 		/// </summary>
 		public string ReadFromRegistryLocal(string path,string name)
 		{
-			RegistryKey key;
+			RegistryKey key = null;
 			String registryValue=null;
 			try
 			{
@@ -41,7 +41,6 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			catch(Exception ex)
 			{
 				Console.WriteLine(ex.ToString());
-				key = null;
 			}
 			if(key != null)
 			{
@@ -57,7 +56,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
             {
 				// CreateSubKey makes the path exist first, so the writable open below returns a
 				// key instead of null.
-				Registry.LocalMachine.CreateSubKey(m_path);
+				Registry.LocalMachine.CreateSubKey(m_path).Close();
                 WriteKey = Registry.LocalMachine.OpenSubKey(m_path,true);
                 WriteKey.SetValue(m_ValueName,m_Value);
 				bRet = true;
@@ -75,7 +74,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 		}
 		public string ReadFromRegistry(string path,string name)
 		{
-			RegistryKey key;
+			RegistryKey key = null;
 			String registryValue=null;
 			try
 			{
@@ -88,7 +87,6 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			catch(Exception ex)
 			{
 				Console.WriteLine(ex.ToString());
-				key = null;
 			}
 			if(key != null)
 			{
@@ -104,7 +102,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			{
 				// Ensures every missing key along the path exists, for example Activity\0 on first
 				// save.
-				Registry.CurrentUser.CreateSubKey(m_path);
+				Registry.CurrentUser.CreateSubKey(m_path).Close();
 				WriteKey = Registry.CurrentUser.OpenSubKey(m_path,true);
 				WriteKey.SetValue(m_ValueName,m_Value);
 				bRet = true;
@@ -234,6 +232,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 					count = keyOfPowerPolicies.SubKeyCount;
 					subNames = new String[count];
 					subNames = keyOfPowerPolicies.GetSubKeyNames();
+					keyOfPowerPolicies.Close();
 				
 				}
 				catch(Exception ex)
