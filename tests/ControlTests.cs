@@ -36,7 +36,7 @@ namespace Tests
 			Configuration configuration = new Configuration(Application.ProductName);
 			configuration.m_Common.m_PowerPolicyValidity = true;
 			configuration.m_Common.m_PowerPolicy = "Presentation";
-			configuration.m_Common.m_ScreetSavingValidity = true;
+			configuration.m_Common.m_ScreenSavingValidity = true;
 			configuration.m_Common.m_VolumeValidity = true;
 			configuration.m_Common.m_Volume = 30;
 			configuration.m_WallPapers.m_WallPaperValidity = true;

@@ -15,7 +15,7 @@ namespace Tests
 			Configuration saved = new Configuration(Application.ProductName);
 			saved.m_Common.m_PowerPolicyValidity = true;
 			saved.m_Common.m_PowerPolicy = "Presentation";
-			saved.m_Common.m_ScreetSavingValidity = true;
+			saved.m_Common.m_ScreenSavingValidity = true;
 			saved.m_Common.m_VolumeValidity = true;
 			saved.m_Common.m_Volume = 35;
 			saved.m_WallPapers.m_WallPaperValidity = true;
@@ -33,13 +33,13 @@ namespace Tests
 			Assert.True(loaded.Load());
 			Assert.True(loaded.m_Common.m_PowerPolicyValidity);
 			Assert.Equal("Presentation", loaded.m_Common.m_PowerPolicy);
-			Assert.True(loaded.m_Common.m_ScreetSavingValidity);
+			Assert.True(loaded.m_Common.m_ScreenSavingValidity);
 			Assert.True(loaded.m_Common.m_VolumeValidity);
 			Assert.Equal(35, loaded.m_Common.m_Volume);
 			Assert.True(loaded.m_WallPapers.m_WallPaperValidity);
 			Assert.Equal(2, loaded.m_WallPapers.m_WallPaperStyle);
 			string target = ""; bool selected = false;
-			Assert.Equal(0, loaded.m_WallPapers.GetAppli(1, ref target, ref selected));
+			Assert.Equal(0, loaded.m_WallPapers.GetWallPaper(1, ref target, ref selected));
 			Assert.Equal("/pictures/sea.bmp", target);
 			Assert.True(selected);
 			string name = "", option = "", folder = ""; bool validity = false;

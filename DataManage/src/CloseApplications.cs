@@ -35,16 +35,16 @@ namespace Sony.PELVOVAN.Utility.VPSU
 					bool outlookValidity = false;
 					AppendAppli ( outlookName, outlookTarget, outlookValidity );
 				}
-				string outlook = mydir + @"\Microsoft Office";
+				string office = mydir + @"\Microsoft Office";
 				// Directory.GetDirectories throws if the Microsoft Office folder is absent; the
 				// empty catch below then skips only the Office search, and an Outlook Express
 				// entry already added stays in the list.
-				string[] officeDirs = Directory.GetDirectories ( outlook, "Office*" );
+				string[] officeDirs = Directory.GetDirectories ( office, "Office*" );
 				int outlookCount = 0;
 				foreach ( string strDir in officeDirs )
 				{
 					string strOutlookPath = strDir + @"\OUTLOOK.EXE";
-					if ( File.Exists ( @strOutlookPath ) )
+					if ( File.Exists ( strOutlookPath ) )
 					{
 						string outlookTarget = strOutlookPath;
 

@@ -7,7 +7,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 	{
 		public bool m_PowerPolicyValidity	= false;				//!< 電源オプション有効フラグ
 		public string m_PowerPolicy			= string.Empty;			//!< 電源オプションの値
-		public bool m_ScreetSavingValidity	= false;				//!< スクリーンセーバー有効フラグ
+		public bool m_ScreenSavingValidity	= false;				//!< スクリーンセーバー有効フラグ
 		public bool m_VolumeValidity		= false;				//!< 音量有効フラグ
 		public int m_Volume					= 0;					//!< 音量
 		
@@ -21,7 +21,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			// store 50 so that enabling it later starts from a mid value.
 			this.m_PowerPolicyValidity = true;
 			this.m_PowerPolicy = powerPolicy;
-			this.m_ScreetSavingValidity = true;
+			this.m_ScreenSavingValidity = true;
 			this.m_VolumeValidity = false;
 			this.m_Volume = 50;
 		}

@@ -147,11 +147,11 @@ namespace Sony.PELVOVAN.Utility.VPSU
 				XmlNode attrValidity = attr.GetNamedItem ( m_AttrScreenSavingValidity );
 				if ( attrValidity != null )
 				{
-					this.m_Common.m_ScreetSavingValidity = Convert.ToBoolean ( attrValidity.InnerText );
+					this.m_Common.m_ScreenSavingValidity = Convert.ToBoolean ( attrValidity.InnerText );
 				}
 				else
 				{
-					this.m_Common.m_ScreetSavingValidity = false;
+					this.m_Common.m_ScreenSavingValidity = false;
 				}
 			}
 
@@ -405,23 +405,23 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			{
 				// The file is written as UTF-16 and overwritten in place, so a failure partway
 				// leaves a truncated file that the next Load rejects.
-				XmlTextWriter writte = new XmlTextWriter(this.m_ConfigFile, System.Text.Encoding.Unicode);
+				XmlTextWriter writer = new XmlTextWriter(this.m_ConfigFile, System.Text.Encoding.Unicode);
 
 				// This inner try returns false on a write error, while the outer catch covers the
 				// writer constructor failing, for example when the folder is not writable.
 				try
 				{
-					writte.WriteStartDocument();
+					writer.WriteStartDocument();
 					// Formatting is set after WriteStartDocument but before the first element,
 					// which is early enough to indent the whole tree.
-					writte.Formatting = System.Xml.Formatting.Indented;
-					writte.WriteStartElement(m_TagRoot);
-					this.SaveCommon ( ref writte );
-					this.SaveWallPaper ( ref writte );
-					this.SaveCloseAppli ( ref writte );
-					this.SaveOpenAppli ( ref writte );
-					writte.WriteEndElement();
-					writte.WriteEndDocument();
+					writer.Formatting = System.Xml.Formatting.Indented;
+					writer.WriteStartElement(m_TagRoot);
+					this.SaveCommon ( ref writer );
+					this.SaveWallPaper ( ref writer );
+					this.SaveCloseAppli ( ref writer );
+					this.SaveOpenAppli ( ref writer );
+					writer.WriteEndElement();
+					writer.WriteEndDocument();
 
 				}
 				catch ( Exception e )
@@ -435,12 +435,12 @@ namespace Sony.PELVOVAN.Utility.VPSU
 					// returns false or the flush fails, so the file handle is always released.
 					try
 					{
-						writte.Flush();
+						writer.Flush();
 					}
 					finally
 					{
-						writte.Close();
-						writte = null;
+						writer.Close();
+						writer = null;
 					}
 				}
 				return true;
@@ -466,7 +466,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			write.WriteEndElement ();
 
 			write.WriteStartElement ( m_TagScreenSaving );
-			write.WriteAttributeString ( m_AttrScreenSavingValidity, this.m_Common.m_ScreetSavingValidity.ToString() );
+			write.WriteAttributeString ( m_AttrScreenSavingValidity, this.m_Common.m_ScreenSavingValidity.ToString() );
 			// The screen saver element keeps a single space because the loader reads only its
 			// Validity attribute.
 			write.WriteString ( " " );

@@ -48,7 +48,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			}
 			return registryValue;
 		}
-		public bool WriteToRegistryLocal(string m_path,string m_ValueName,string m_Value)
+		public bool WriteToRegistryLocal(string path,string name,string value)
 		{
 			bool bRet = false;
 			RegistryKey WriteKey;
@@ -56,9 +56,9 @@ namespace Sony.PELVOVAN.Utility.VPSU
             {
 				// CreateSubKey makes the path exist first, so the writable open below returns a
 				// key instead of null.
-				Registry.LocalMachine.CreateSubKey(m_path).Close();
-                WriteKey = Registry.LocalMachine.OpenSubKey(m_path,true);
-                WriteKey.SetValue(m_ValueName,m_Value);
+				Registry.LocalMachine.CreateSubKey(path).Close();
+                WriteKey = Registry.LocalMachine.OpenSubKey(path,true);
+                WriteKey.SetValue(name,value);
 				bRet = true;
 			}
             catch (Exception ex)
@@ -94,7 +94,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			}
 			return registryValue;
 		}
-		public bool WriteToRegistry(string m_path,string m_ValueName,string m_Value)
+		public bool WriteToRegistry(string path,string name,string value)
 		{
 			bool bRet = false;
 			RegistryKey WriteKey;
@@ -102,9 +102,9 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			{
 				// Ensures every missing key along the path exists, for example Activity\0 on first
 				// save.
-				Registry.CurrentUser.CreateSubKey(m_path).Close();
-				WriteKey = Registry.CurrentUser.OpenSubKey(m_path,true);
-				WriteKey.SetValue(m_ValueName,m_Value);
+				Registry.CurrentUser.CreateSubKey(path).Close();
+				WriteKey = Registry.CurrentUser.OpenSubKey(path,true);
+				WriteKey.SetValue(name,value);
 				bRet = true;
 			}
 			catch (Exception ex)
@@ -207,8 +207,8 @@ namespace Sony.PELVOVAN.Utility.VPSU
 		}
 		public String GetSystemVolume()
 		{
-			String systemVolumn = ReadFromRegistry(STATE0_SETTING,"VolumeValue");
-			return systemVolumn;
+			String systemVolume = ReadFromRegistry(STATE0_SETTING,"VolumeValue");
+			return systemVolume;
 		}
 		public String GetPowerMode()
 		{
@@ -216,10 +216,10 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			powerMode = ReadFromRegistry(STATE0_SETTING,"PowerPolicy");
 			return powerMode;
 		}
-		public bool SetPowerMode(String m_PowerMode)
+		public bool SetPowerMode(String powerMode)
 		{
 			// Null is not "" and enters this branch; an empty string leaves the policy unchanged.
-			if(m_PowerMode != "")
+			if(powerMode != "")
 			{
 				
 				RegistryKey keyOfPowerPolicies;
@@ -230,7 +230,6 @@ namespace Sony.PELVOVAN.Utility.VPSU
 					keyOfPowerPolicies = Registry.CurrentUser.OpenSubKey(SYSTEM_POWER+"\\PowerPolicies",false);
 					// If the key cannot be opened, count stays 0 and nothing is written.
 					count = keyOfPowerPolicies.SubKeyCount;
-					subNames = new String[count];
 					subNames = keyOfPowerPolicies.GetSubKeyNames();
 					keyOfPowerPolicies.Close();
 				
@@ -243,7 +242,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 				String value=null;
 				for(Int32 i=0; i<count; i++)
 				{
-					if(m_PowerMode == subNames[i])
+					if(powerMode == subNames[i])
 					{
 						value = subNames[i];
 						break;

@@ -60,7 +60,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 		/// <param name="target">壁紙ファイル名</param>
 		/// <param name="selected">選択するかどうか</param>
 		/// <returns>0(正常終了)、-1(失敗)</returns>
-		public int GetAppli ( int index, ref string target, ref bool selected )
+		public int GetWallPaper ( int index, ref string target, ref bool selected )
 		{
 			// Rejects negative indexes and indexes at or past Count before the cast, so the caller
 			// gets -1 instead of an exception.

@@ -381,7 +381,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			}
 			//--画面スクリーンセーバ設定
 			string	str;
-			if (this.configuration.m_Common.m_ScreetSavingValidity)
+			if (this.configuration.m_Common.m_ScreenSavingValidity)
 			{
 				// Enabling this option turns the screensaver off.
 				winAPI.SetScreenSaver(STATE_ACTIVENESS);
@@ -498,7 +498,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 				bool	flag=false;
 				for(int i=0;i<this.configuration.m_WallPapers.m_WallPaperList.Count;i++)
 				{
-					configuration.m_WallPapers.GetAppli(i,ref name,ref flag);
+					configuration.m_WallPapers.GetWallPaper(i,ref name,ref flag);
 					// Only the first flagged wallpaper is applied.
 					if (flag)
 					{

@@ -59,7 +59,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 					m_dataManage.WriteToRegistryLocal(POWER_LOCAL,"PowerPolicy",comboBoxPowerMode.Text);
 				}
 				configuration.m_Common.m_PowerPolicyValidity = checkBoxPowerMode.Checked;
-				configuration.m_Common.m_ScreetSavingValidity = checkBoxScreensaver.Checked;
+				configuration.m_Common.m_ScreenSavingValidity = checkBoxScreensaver.Checked;
 				configuration.m_Common.m_Volume = trackBarVolume.Value;
 				configuration.m_Common.m_VolumeValidity = checkBoxVolume.Checked;
 				configuration.m_WallPapers.m_WallPaperValidity = checkBoxBackground.Checked;

@@ -332,7 +332,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
             this.comboBoxPowerMode.DropDownStyle = ComboBoxStyle.DropDownList;
 
 /*SCREENSAVER*/
-            this.checkBoxScreensaver.Checked = this.configuration.m_Common.m_ScreetSavingValidity;
+            this.checkBoxScreensaver.Checked = this.configuration.m_Common.m_ScreenSavingValidity;
             if (this.checkBoxScreensaver.Checked)
             {
                 this.m_CommonSetting.SetScreenSaver = "1";
@@ -425,7 +425,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
                 CBackground backgroundPre = new CBackground();
                 bool isSel = false;
                 string appi = "";
-                configuration.m_WallPapers.GetAppli(i, ref appi, ref isSel);
+                configuration.m_WallPapers.GetWallPaper(i, ref appi, ref isSel);
 
                 if (i == 0)
                 {
