@@ -177,13 +177,13 @@ namespace Tests
 			Start(form =>
 			{
 				NotifyIcon icon = Field<NotifyIcon>(form, "notifyIconVPSU");
-				Call(form, "showImformation");
+				Call(form, "ShowInformation");
 				tooltips[0] = icon.Text;
 				Call(form, "menuItemSetting_Click", null, EventArgs.Empty);
 				IntPtr settings = IntPtr.Zero;
 				Assert.True(WaitFor(() => (settings = VPSUControl.FindWindow(null, StringTable.PRESENTATION_SETTING_FORM)) != IntPtr.Zero));
 				Call(form, "notifyIconVPSU_DoubleClick", null, EventArgs.Empty);
-				Call(form, "showImformation");
+				Call(form, "ShowInformation");
 				tooltips[1] = icon.Text;
 				Thread.Sleep(3000);
 				int copies = SettingsProcesses().Length;

@@ -27,7 +27,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 		private System.ComponentModel.IContainer components;
 
 		private System.Windows.Forms.MenuItem		  menuItemSetting;
-		private IntPtr							hwnd_win;
+		private IntPtr							runningWindow;
 		private const string					RUN_PATH = @"Software\Microsoft\Windows\CurrentVersion\Run";
 		private const string					STATE0_SETTING = @"Software\Sony Corporation\PELVOVAN Presentation Setting Utility\Activity\0";
 		private const string					SYSTEM_POWER = @"Control Panel\PowerCfg";
@@ -37,7 +37,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 		private const string					DATA_DLL = @"DataManage.dll";
 		private const string					VPSU_DLL = @"VPSUDLL.dll";			
 		private const string					STATE_ACTIVE = "1";
-		private const string					STATE_ACTIVENESS = "0";
+		private const string					STATE_INACTIVE = "0";
 		private const int						WM_CLOSE = 0x10;
 		private const int						SW_SHOW = 5;
 		private const int						VPSU_MSG = 0x0521;
@@ -76,7 +76,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 
 			// This runs in the constructor, before Application.Run creates this form's window. So
 			// it finds an already running window titled VPSUControl, or returns zero.
-			hwnd_win = FindWindow(null,"VPSUControl");
+			runningWindow = FindWindow(null,"VPSUControl");
 
 			this.m_DataManage = new DataManages();
 
@@ -172,12 +172,12 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			mutex = new System.Threading.Mutex(true, "SONY_PELVOVAN_GO_INTO_PRESENTING", out result);
 			if(!result || !StringTable.LoadStringResource())
 				return;
-			string str = System.Windows.Forms.Application.StartupPath;
-			FileInfo	fileInfo = new FileInfo(str + @"\" + DATA_DLL);
-			FileInfo	fileInfo1 = new FileInfo(str + @"\" + VPSU_DLL);
+			string path = System.Windows.Forms.Application.StartupPath;
+			FileInfo	dataDll = new FileInfo(path + @"\" + DATA_DLL);
+			FileInfo	vpsuDll = new FileInfo(path + @"\" + VPSU_DLL);
 			// The WinAPI imports load VPSUDll.dll only on their first call. Checking both DLLs
 			// here turns a missing file into a warning box before any setting is touched.
-			if (!fileInfo.Exists || !fileInfo1.Exists)
+			if (!dataDll.Exists || !vpsuDll.Exists)
 			{
 				MessageBox.Show(StringTable.DLL_NOT_FOUND,StringTable.PRESENTATION_SETTING_FORM,MessageBoxButtons.OK,MessageBoxIcon.Warning);
 				return;
@@ -203,7 +203,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			{
 				if (m.Msg == VPSU_MSG)
 				{
-					if (((IntPtr)m.WParam).ToInt32()== VPSU_WPARAM_REFRESH)
+					if (m.WParam.ToInt32()== VPSU_WPARAM_REFRESH)
 					{
 						this.SetSystemState();
 					}
@@ -268,17 +268,17 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			string[]	file = fileName.Split('\\');
 			// The process name is the file name without its extension, so "C:\Apps\viewer.exe"
 			// gives "viewer".
-			string		buff;
-			buff = file[file.Length-1];
-			file = buff.Split('.');
-			buff = string.Join(".", file, 0, Math.Max(file.Length - 1, 1));
+			string		processName;
+			processName = file[file.Length-1];
+			file = processName.Split('.');
+			processName = string.Join(".", file, 0, Math.Max(file.Length - 1, 1));
 			WinAPI		winAPI = new WinAPI();
 			int			ret = 0;
-			Process[] loadProceses = Process.GetProcessesByName(buff);
-			foreach(Process loadProcess in loadProceses)
+			Process[] loadProcesses = Process.GetProcessesByName(processName);
+			foreach(Process loadProcess in loadProcesses)
 			{
 				bool exactly = false;
-				if(loadProcess.ProcessName.ToUpper() != buff.ToUpper())
+				if(loadProcess.ProcessName.ToUpper() != processName.ToUpper())
 					continue;
 				//Processの実行ファイル名を取得
 				foreach(ProcessModule module in loadProcess.Modules)
@@ -321,7 +321,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			// Steps run in this order: screensaver, power plan, volume, mute, wallpaper. An
 			// exception stops the remaining steps and returns false, and earlier steps stay
 			// applied.
-			bool	isTrue = false;
+			bool	result = false;
 			try
 			{
 				string	str;
@@ -360,14 +360,14 @@ namespace Sony.PELVOVAN.Utility.VPSU
 					{
 						winAPI.SetBackground("1","",background.Path);
 					}
-				isTrue = true;
+				result = true;
 			}
 			catch(Exception ex)
 			{
 				Console.WriteLine(ex.ToString());
-				isTrue = false;
+				result = false;
 			}
-			return isTrue;
+			return result;
 		}
 
 		//フルスクリーンプログラム起動後システム情報をレジストリで指定した設定へ変更を行う
@@ -384,7 +384,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			if (this.configuration.m_Common.m_ScreenSavingValidity)
 			{
 				// Enabling this option turns the screensaver off.
-				winAPI.SetScreenSaver(STATE_ACTIVENESS);
+				winAPI.SetScreenSaver(STATE_INACTIVE);
 			}
 			else
 			{
@@ -439,7 +439,6 @@ namespace Sony.PELVOVAN.Utility.VPSU
 						// and nothing is written.
 						RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Control Panel\PowerCfg\PowerPolicies", false);
 						count = key.SubKeyCount;
-						arrKeyNames = new string[count];
 						arrKeyNames = key.GetSubKeyNames();
 						key.Close();
 					}
@@ -447,36 +446,36 @@ namespace Sony.PELVOVAN.Utility.VPSU
 					{
 						Console.WriteLine(e.Message);
 					}
-					string	kval = null;
-					string	CurrentPowerPolicy =null;
+					string	planName = null;
+					string	currentPowerPolicy =null;
 					for (int i = 0;i < count ; i++)
 					{
-						kval = this.m_DataManage.ReadFromRegistry(@"Control Panel\PowerCfg\PowerPolicies\"+arrKeyNames[i].ToString(),"Name");
-						if (str == kval)
+						planName = this.m_DataManage.ReadFromRegistry(@"Control Panel\PowerCfg\PowerPolicies\"+arrKeyNames[i],"Name");
+						if (str == planName)
 						{
-							CurrentPowerPolicy = arrKeyNames[i].ToString();
+							currentPowerPolicy = arrKeyNames[i];
 							break;
 						}
 					}
-					if (CurrentPowerPolicy != null)
+					if (currentPowerPolicy != null)
 					{
-						m_DataManage.WriteToRegistry(SYSTEM_POWER,"CurrentPowerPolicy",CurrentPowerPolicy);
+						m_DataManage.WriteToRegistry(SYSTEM_POWER,"CurrentPowerPolicy",currentPowerPolicy);
 					}
 					else
 					{
 						str = StringTable.POWER_DEFAULT;
 						for (int j = 0;j < count ; j++)
 						{
-							kval = m_DataManage.ReadFromRegistry(@"Control Panel\PowerCfg\PowerPolicies\"+arrKeyNames[j].ToString(),"Name");
-							if (str == kval)
+							planName = m_DataManage.ReadFromRegistry(@"Control Panel\PowerCfg\PowerPolicies\"+arrKeyNames[j],"Name");
+							if (str == planName)
 							{
-								CurrentPowerPolicy = arrKeyNames[j].ToString();
+								currentPowerPolicy = arrKeyNames[j];
 								break;
 							}
 						}
-						if (CurrentPowerPolicy != null)
+						if (currentPowerPolicy != null)
 						{
-							m_DataManage.WriteToRegistry(SYSTEM_POWER,"CurrentPowerPolicy",CurrentPowerPolicy);
+							m_DataManage.WriteToRegistry(SYSTEM_POWER,"CurrentPowerPolicy",currentPowerPolicy);
 						}
 						else if (count >0)
 						{
@@ -530,16 +529,14 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			if (this.configuration.m_CloseApplications.m_validity)
 			{
 				string	name="";
-				string	CertifyName="";
+				string	appPath="";
 				bool	flag=false;
 				for(int i=0;i<this.configuration.m_CloseApplications.m_AppliList.Count;i++)
 				{
-					configuration.m_CloseApplications.GetAppli(i,ref name,ref CertifyName,ref flag);
+					configuration.m_CloseApplications.GetAppli(i,ref name,ref appPath,ref flag);
 					if (flag)
 					{
-						string[]	file = CertifyName.Split('\\');
-						str = file[file.Length-1];
-						CloseApplication(CertifyName);
+						CloseApplication(appPath);
 					}
 				}
 			}
@@ -548,17 +545,16 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			if (this.configuration.m_OpenApplications.m_validity)
 			{
 				string	name="";
-				string	FolderPath="";
-				string	paramater="";
-				string	filePath="";
+				string	appPath="";
+				string	parameter="";
+				string	workFolder="";
 				bool	flag=false;
 				for(int i=0;i<this.configuration.m_OpenApplications.m_AppliList.Count;i++)
 				{
-					// The second value is what gets launched and the fourth is the working folder.
-					configuration.m_OpenApplications.GetAppli(i,ref name,ref FolderPath,ref paramater,ref filePath,ref flag);
+					configuration.m_OpenApplications.GetAppli(i,ref name,ref appPath,ref parameter,ref workFolder,ref flag);
 					if (flag)
 					{
-						OpenApplication(FolderPath,paramater,filePath);
+						OpenApplication(appPath,parameter,workFolder);
 					}
 				}
 			}
@@ -575,7 +571,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 				this.configuration.SetDefault(StringTable.POWER_DEFAULT,StringTable.BACKGROUND_NONE);
 				this.configuration.Save();
 			}
-			this.showImformation();
+			this.ShowInformation();
 			//レジストリのサーチ処理
 			//Runのレジストリになければイベントログインで、あれば解除でExit
 			if (this.m_DataManage.ReadFromRegistry(RUN_PATH, PELVOVAN_PRESENTATION) == null)
@@ -599,7 +595,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 					key.DeleteValue(PELVOVAN_PRESENTATION, true);
 					key.Close();
 					//main FormにClose、Quitメッセージを投げる
-					Message message = Message.Create(this.hwnd_win,WM_CLOSE,(IntPtr)0,(IntPtr)0);
+					Message message = Message.Create(this.runningWindow,WM_CLOSE,IntPtr.Zero,IntPtr.Zero);
 					PostMessage(message.HWnd,message.Msg,message.WParam,message.LParam);
 					Close();
 				}
@@ -621,7 +617,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			//二重起動を防ぐプログラム
 			IntPtr hwnd = FindWindow(null,StringTable.PRESENTATION_SETTING_FORM);
 			// The settings window is found by its title, so only one copy is started.
-			if ((int)hwnd == 0)
+			if (hwnd == IntPtr.Zero)
 			{
 				IntPtr handle = this.Handle;
 				ShellExecute(handle,"open",PELVOVAN_PRESENTATION_SETTING,"P","",SW_SHOW);
@@ -632,7 +628,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 		{
 			//二重起動を防ぐプログラム
 			IntPtr hwnd = FindWindow(null,StringTable.PRESENTATION_SETTING_FORM);
-			if ((int)hwnd == 0)
+			if (hwnd == IntPtr.Zero)
 			{
 				IntPtr handle = this.Handle;
 				ShellExecute(handle,"open",PELVOVAN_PRESENTATION_SETTING,"P","",SW_SHOW);
@@ -643,13 +639,13 @@ namespace Sony.PELVOVAN.Utility.VPSU
 		{
 		}
 		
-		private void showImformation()
+		private void ShowInformation()
 		{
 			//二重起動を防ぐプログラム
 			IntPtr hwnd = FindWindow(null,StringTable.PRESENTATION_SETTING_FORM);
 			// The tooltip shows whether the settings window is open. It is refreshed on every
 			// mouse move over the icon.
-			if ((int)hwnd == 0)
+			if (hwnd == IntPtr.Zero)
 			{
 				notifyIconVPSU.Text = StringTable.SETTING_OFF;
 			}
@@ -662,7 +658,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 
 		private void notifyIconVPSU_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			this.showImformation();
+			this.ShowInformation();
 
 		}
 	}

@@ -12,7 +12,6 @@ namespace Sony.PELVOVAN.Utility.VPSU
 		private const int SPI_SETDESKWALLPAPER = 0x0014;
 		private const int SPIF_UPDATEINIFILE = 0x0001;
 		private const int SPIF_SENDWININICHANGE = 0x0002;
-		private const int SW_SHOW = 0x0003;
 		private const int SPI_SETSCREENSAVEACTIVE = 0x0011;
 		//ボリューム処理
 		//FUNCION戻り値コード
@@ -29,22 +28,22 @@ namespace Sony.PELVOVAN.Utility.VPSU
 		//VPSUDll.Dllです
 
 		[DllImport("VPSUDll.dll")]
-		public static extern int GetVolume(ref int dwRtn);
+		public static extern int GetVolume(ref int volume);
 		
 		[DllImport("VPSUDll.dll")]
-		public static extern int SetVolume(int dwRtn);
+		public static extern int SetVolume(int volume);
 
 		[DllImport("VPSUDll.dll", CharSet=CharSet.Unicode)]
-		public static extern int SetPaper(string dwRtn ,int iRtn);
+		public static extern int SetPaper(string path ,int style);
 
 		[DllImport("VPSUDll.dll")]
 		public static extern int CloseThreadWindows(int threadID);
 		
 		[DllImport("VPSUDll.dll")]
-		public static extern int GetMute(ref bool dwRtn);
+		public static extern int GetMute(ref bool mute);
 		
 		[DllImport("VPSUDll.dll")]
-		public static extern int SetMute(bool dwRtn);
+		public static extern int SetMute(bool mute);
 
 		[DllImport("User32",CharSet=CharSet.Auto)]
 		public static extern bool SystemParametersInfoW(int uAction,
@@ -61,11 +60,11 @@ namespace Sony.PELVOVAN.Utility.VPSU
 
 
 
-		public void SetScreenSaver(string m_ScreenState)
+		public void SetScreenSaver(string screenState)
 		{
 			// "0" makes the screensaver inactive and "1" active. A null string converts to 0; a
 			// non-numeric string throws FormatException.
-			SystemParametersInfoW(SPI_SETSCREENSAVEACTIVE,Convert.ToInt32(m_ScreenState),"",
+			SystemParametersInfoW(SPI_SETSCREENSAVEACTIVE,Convert.ToInt32(screenState),"",
 				SPIF_UPDATEINIFILE);
 		}
 
@@ -73,9 +72,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 		{
 			if(ValuePath == StringTable.BACKGROUND_NONE)
 			{
-				// SW_SHOW is 3 here, which as fuWinIni equals SPIF_UPDATEINIFILE |
-				// SPIF_SENDWININICHANGE (1 | 2).
-				SystemParametersInfo(SPI_SETDESKWALLPAPER,1,"",SW_SHOW);
+				SystemParametersInfo(SPI_SETDESKWALLPAPER,1,"",SPIF_UPDATEINIFILE | SPIF_SENDWININICHANGE);
 			}
 			else
 			{
@@ -85,9 +82,9 @@ namespace Sony.PELVOVAN.Utility.VPSU
 				manage.WriteToRegistry(STATE0_SETTING,"SetWallpaper",File.Exists(ValuePath).ToString());
 			}
 		}
-		public void SetVolumeValue(int m_VolumeValue)
+		public void SetVolumeValue(int volume)
 		{
-			SetVolume(m_VolumeValue);
+			SetVolume(volume);
 		}
 		public int GetVolumeValue()
 		{
@@ -97,9 +94,9 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			GetVolume(ref volume);
 			return volume;
 		}
-		public void SetVolumeMute(bool m_VolumeMute)
+		public void SetVolumeMute(bool mute)
 		{
-			SetMute(m_VolumeMute);
+			SetMute(mute);
 		}
 		public bool GetVolumeMute()
 		{
