@@ -524,19 +524,19 @@ namespace Sony.PELVOVAN.Utility.VPSU
 					{
 						// Each ref string starts as 260 NUL characters, the Windows MAX_PATH
 						// length. ParseLnk's return value is not checked.
-						string index= new string('\0', 260);
+						string target= new string('\0', 260);
 						string workPath= new string('\0', 260);
 						string lnkArgument=new string('\0', 260);
 
-						ParseLnk(sName, ref index, ref lnkArgument, ref workPath);
+						ParseLnk(sName, ref target, ref lnkArgument, ref workPath);
 						string[] tempName=sName.Split('\\');
 						this.textBoxWorkFolder.Text = workPath;
 						this.textBoxParameter.Text = lnkArgument;
-						this.textBoxTarget.Text = index;
+						this.textBoxTarget.Text = target;
 						this.textBoxName.Text =  tempName[tempName.Length-1];
 						// A shortcut whose target is not an existing file gets no editable
 						// arguments or working folder.
-						if(File.Exists(index))
+						if(File.Exists(target))
 						{
 							this.textBoxParameter.Enabled = true;
 							this.buttonBrowseFolder.Enabled = true;
@@ -581,38 +581,38 @@ namespace Sony.PELVOVAN.Utility.VPSU
 		/// value followed by "\Temp". An unset variable adds nothing, and an unmatched '%' ends
 		/// the scan.
 		/// </summary>
-		private string ParseValue(string obj)
+		private string ParseValue(string text)
 		{
-			ArrayList Values = new ArrayList();
+			ArrayList names = new ArrayList();
 			string retvalue = "";
 			int iStart = 1;
 			int iEnd = 0;
 			string sign = "%";
 
-			if ((obj.IndexOf(sign) < 0))
+			if ((text.IndexOf(sign) < 0))
 			{
-				retvalue = obj;
+				retvalue = text;
 			}
 			else
 			{
 				while (iStart >= 0 && iEnd >= 0 && iStart != iEnd)
 				{
-					iStart = obj.IndexOf(sign, iEnd);
+					iStart = text.IndexOf(sign, iEnd);
 					if (iStart >= 0)
 					{
-						iEnd = obj.IndexOf(sign, iStart+1);
+						iEnd = text.IndexOf(sign, iStart+1);
 						if (iStart < iEnd)
 						{
-							retvalue = obj.Substring(iStart+1, iEnd - iStart - 1);
+							retvalue = text.Substring(iStart+1, iEnd - iStart - 1);
 							if (retvalue != "")
 							{
-								Values.Add(retvalue);
+								names.Add(retvalue);
 							}
 						}
 					}
 				}
-				retvalue = obj;
-				foreach (string str in Values)
+				retvalue = text;
+				foreach (string str in names)
 				{
 					retvalue = retvalue.Replace(sign + str + sign, System.Environment.GetEnvironmentVariable(str));
 				}
@@ -736,16 +736,16 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			}
 			else if(path.ToUpper().EndsWith("LNK"))
 			{
-				string index= new string('\0', 260);
+				string target= new string('\0', 260);
 				string workPath= new string('\0', 260);
 				string lnkArgument=new string('\0', 260);
 
-				ParseLnk(path, ref index, ref lnkArgument, ref workPath);
+				ParseLnk(path, ref target, ref lnkArgument, ref workPath);
 
 				this.textBoxParameter.Text = lnkArgument;
 				this.textBoxWorkFolder.Text = workPath;
-				this.textBoxTarget.Text = index;
-				if(File.Exists(index))
+				this.textBoxTarget.Text = target;
+				if(File.Exists(target))
 				{
 					this.textBoxParameter.Enabled = true;
 					this.buttonBrowseFolder.Enabled = true;
@@ -839,7 +839,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 
 				if(dlg.ShowDialog() == DialogResult.OK)
 				{
-					textBoxWorkFolder.Text = dlg.SelectedPath.ToString();
+					textBoxWorkFolder.Text = dlg.SelectedPath;
 				}
 			}
 			catch

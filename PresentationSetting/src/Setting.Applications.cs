@@ -92,7 +92,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			}
 			// check if wallpaper is alreay set in previous state
 			else if( !Convert.ToBoolean( m_dataManage.ReadFromRegistry( STATE0_SETTING, "SetWallpaper" ) )
-					& m_wallPaerExist )
+					& m_wallPaperExist )
 			{
 				SendMessageToControl();
 			}
@@ -107,9 +107,9 @@ namespace Sony.PELVOVAN.Utility.VPSU
 		{
 			// Send Notice To VPSUControl
 			IntPtr ptr = FindWindow(null, "VPSUControl");
-			if (ptr != (IntPtr)0)
+			if (ptr != IntPtr.Zero)
 			{
-				Message msg = Message.Create(ptr, 1313, new IntPtr(1382), new IntPtr(0));
+				Message msg = Message.Create(ptr, 1313, new IntPtr(1382), IntPtr.Zero);
 				// PostMessage queues the notice and returns without waiting for the control window
 				// to handle it.
 				PostMessage(msg.HWnd, msg.Msg, msg.WParam, msg.LParam);
@@ -161,8 +161,8 @@ namespace Sony.PELVOVAN.Utility.VPSU
 				path = ((CloseApplication)m_closeAppList[index]).CloseAppPath;
 				// The index is passed as a string, and SaveModify later converts it back with
 				// Convert.ToInt32.
-				CloseApplicationForm form1= new CloseApplicationForm("",this,showname,path,Convert.ToString(index));
-				form1.ShowDialog();
+				CloseApplicationForm closeform= new CloseApplicationForm("",this,showname,path,Convert.ToString(index));
+				closeform.ShowDialog();
 			}
 		}
 

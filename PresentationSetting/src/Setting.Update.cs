@@ -39,21 +39,21 @@ namespace Sony.PELVOVAN.Utility.VPSU
                     else
                     {
                         this.comboBoxStyle.Enabled = true;
-                        int opstion = 0;
+                        int mode = 0;
                         if (this.comboBoxStyle.Text == this.comboBoxStyle.Items[0].ToString())
                         {
-                            opstion = 0;
-                            viewImage.PreView(pictureBoxBackground, displayImage, opstion);
+                            mode = 0;
+                            viewImage.PreView(pictureBoxBackground, displayImage, mode);
                         }
                         else if (this.comboBoxStyle.Text == this.comboBoxStyle.Items[2].ToString())
                         {
-                            opstion = 1;
-                            viewImage.PreView(pictureBoxBackground, displayImage, opstion);
+                            mode = 1;
+                            viewImage.PreView(pictureBoxBackground, displayImage, mode);
                         }
                         else if (this.comboBoxStyle.Text == this.comboBoxStyle.Items[1].ToString())
                         {
-                            opstion = 2;
-                            viewImage.PreView(pictureBoxBackground, displayImage, opstion);
+                            mode = 2;
+                            viewImage.PreView(pictureBoxBackground, displayImage, mode);
                         }
                     }
                 }
@@ -99,7 +99,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
                 case "closeApp":
                     CloseApplication closeApp = new CloseApplication();
                     names = item.Split(new char[] { '\\' });
-                    compName = (string)names[names.Length - 1];
+                    compName = names[names.Length - 1];
                     closeApp.CloseAppName = compName;
                     closeApp.CloseAppPath = item;
                     closeApp.CloseAppShowName = name;
@@ -144,7 +144,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
                     else
                     {
                         names = item.Split(new char[] { '\\' });
-                        compName = (string)names[names.Length - 1];
+                        compName = names[names.Length - 1];
                         openApp.AppParameter = parameter;
                         openApp.OpenAppPath = item;
                         openApp.OpenAppShowName = name;
@@ -197,8 +197,8 @@ namespace Sony.PELVOVAN.Utility.VPSU
                         CBackground backGround = new CBackground();
 
                         names = item.Split(new char[] { '\\' });
-                        string compName1 = (string)names[names.Length - 1];
-                        names = compName1.Split(new char[] { '.' });
+                        string fileName = names[names.Length - 1];
+                        names = fileName.Split(new char[] { '.' });
                         compName = string.Join(".", names, 0, Math.Max(names.Length - 1, 1));
 
                         backGround.BackGroundPathName = item;
@@ -265,32 +265,31 @@ namespace Sony.PELVOVAN.Utility.VPSU
 
             this.comboBoxPowerMode.Enabled = this.checkBoxPowerMode.Checked;
 
-            RegistryKey POWER_PATH = null;
-            int POWER_COUNT = 0;
-            string[] POWER_NAMES = null;
+            RegistryKey keyOfPowerPolicies = null;
+            int count = 0;
+            string[] subNames = null;
             try
             {
-                POWER_PATH = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(SYSTEM_POWER, false);
-                POWER_COUNT = POWER_PATH.SubKeyCount;
-                POWER_NAMES = new string[POWER_COUNT];
-                POWER_NAMES = POWER_PATH.GetSubKeyNames();
-                POWER_PATH.Close();
+                keyOfPowerPolicies = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(SYSTEM_POWER, false);
+                count = keyOfPowerPolicies.SubKeyCount;
+                subNames = keyOfPowerPolicies.GetSubKeyNames();
+                keyOfPowerPolicies.Close();
             }
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
             }
-            string Power_Name = null;
+            string powerName = null;
             //fill in all power plan
-            for (int i = 0; i < POWER_COUNT; i++)
+            for (int i = 0; i < count; i++)
             {
-                Power_Name = this.m_dataManage.ReadFromRegistry(SYSTEM_POWER + "\\" + POWER_NAMES[i].ToString(), "Name");
-                if (Power_Name != null)
+                powerName = this.m_dataManage.ReadFromRegistry(SYSTEM_POWER + "\\" + subNames[i], "Name");
+                if (powerName != null)
                 {
                     bool isExist = false;
                     for (int j = 0; j < i; j++)
                     {
-                        if ( comboBoxPowerMode.Items.Count > j && Power_Name == comboBoxPowerMode.Items[j].ToString())
+                        if ( comboBoxPowerMode.Items.Count > j && powerName == comboBoxPowerMode.Items[j].ToString())
                         {
                             isExist = true;
                             
@@ -298,16 +297,16 @@ namespace Sony.PELVOVAN.Utility.VPSU
                         }
                     }
                     if(!isExist)
-                        comboBoxPowerMode.Items.Add(Power_Name);
+                        comboBoxPowerMode.Items.Add(powerName);
                 }
                 
             }
 
-            string POWER_CONFIGURATION_PATH = configuration.m_Common.m_PowerPolicy;
+            string powerPolicy = configuration.m_Common.m_PowerPolicy;
 
-            if(POWER_CONFIGURATION_PATH == StringTable.POWER_DEFAULT)
+            if(powerPolicy == StringTable.POWER_DEFAULT)
             {
-                POWER_CONFIGURATION_PATH = PowerDefaultExist(POWER_CONFIGURATION_PATH);
+                powerPolicy = PowerDefaultExist(powerPolicy);
             }
             //check xml file real power policy  exists
             else
@@ -315,7 +314,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
                 bool isExist = false;
                 for (int i = 0; i < this.comboBoxPowerMode.Items.Count; i++)
                 {
-                    if (POWER_CONFIGURATION_PATH == this.comboBoxPowerMode.Items[i].ToString())
+                    if (powerPolicy == this.comboBoxPowerMode.Items[i].ToString())
                     {
                         isExist = true;
 						break;
@@ -324,11 +323,11 @@ namespace Sony.PELVOVAN.Utility.VPSU
                 //when power policy not exist
                 if (!isExist)
                 {
-                    POWER_CONFIGURATION_PATH = PowerDefaultExist(StringTable.POWER_DEFAULT);
+                    powerPolicy = PowerDefaultExist(StringTable.POWER_DEFAULT);
                 }
             }
-            this.m_CommonSetting.PowerPolicy = POWER_CONFIGURATION_PATH;
-            this.comboBoxPowerMode.Text = POWER_CONFIGURATION_PATH;
+            this.m_CommonSetting.PowerPolicy = powerPolicy;
+            this.comboBoxPowerMode.Text = powerPolicy;
             this.comboBoxPowerMode.DropDownStyle = ComboBoxStyle.DropDownList;
 
 /*SCREENSAVER*/
@@ -424,8 +423,8 @@ namespace Sony.PELVOVAN.Utility.VPSU
                 CBackground background = new CBackground();
                 CBackground backgroundPre = new CBackground();
                 bool isSel = false;
-                string appi = "";
-                configuration.m_WallPapers.GetWallPaper(i, ref appi, ref isSel);
+                string target = "";
+                configuration.m_WallPapers.GetWallPaper(i, ref target, ref isSel);
 
                 if (i == 0)
                 {
@@ -449,13 +448,13 @@ namespace Sony.PELVOVAN.Utility.VPSU
                     this.m_BackgrdPreList.Add(backgroundPre);
                     continue;
                 }
-                else if (File.Exists(appi))
+                else if (File.Exists(target))
                 {
-                    background.BackGroundPathName = appi;
-                    backgroundPre.BackGroundPathName = appi;
-                    string[] names = appi.Split(new char[] {'\\'});
-                    string compName1 = (string)names[names.Length - 1];
-                    names = compName1.Split(new char[] {'.'});
+                    background.BackGroundPathName = target;
+                    backgroundPre.BackGroundPathName = target;
+                    string[] names = target.Split(new char[] {'\\'});
+                    string fileName = names[names.Length - 1];
+                    names = fileName.Split(new char[] {'.'});
                     string compName = string.Join(".", names, 0, Math.Max(names.Length - 1, 1));
                     background.BackGroundShowName = compName;
                     backgroundPre.BackGroundShowName = compName;
@@ -471,20 +470,20 @@ namespace Sony.PELVOVAN.Utility.VPSU
                             if (!(picName.EndsWith("htm") || picName.EndsWith("html")))
                             {
                                 ThumShow viewImage = new ThumShow();
-                                int opstion = 0;
+                                int mode = 0;
                                 if (this.comboBoxStyle.Text == this.comboBoxStyle.Items[0].ToString())
                                 {
-                                    opstion = 0;
+                                    mode = 0;
                                 }
                                 else if (this.comboBoxStyle.Text == this.comboBoxStyle.Items[2].ToString())
                                 {
-                                    opstion = 1;
+                                    mode = 1;
                                 }
                                 else if (this.comboBoxStyle.Text == this.comboBoxStyle.Items[1].ToString())
                                 {
-                                    opstion = 2;
+                                    mode = 2;
                                 }
-                                viewImage.PreView(pictureBoxBackground, picName, opstion);
+                                viewImage.PreView(pictureBoxBackground, picName, mode);
                             }
                         }
                     }
@@ -496,9 +495,9 @@ namespace Sony.PELVOVAN.Utility.VPSU
                     this.m_BackgroundList.Add(background);
                     this.m_BackgrdPreList.Add(backgroundPre);
                 }
-                else if (!File.Exists(appi))
+                else if (!File.Exists(target))
                 {
-                    m_wallPaerExist = false;
+                    m_wallPaperExist = false;
                 }
             }
              //display picture
@@ -597,7 +596,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
             
             m_CommonSetting.CloseAppNum = this.m_closeAppList.Count.ToString();
 
-            CloseApplication appClose = new CloseApplication();
+            CloseApplication appClose;
             for (int i = 0; i < this.m_closeAppList.Count; i++)
             {
                 appClose = (CloseApplication)m_closeAppList[i];
@@ -656,7 +655,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 
             m_CommonSetting.OpenAppNum = this.m_openAppList.Count.ToString();
 
-            OpenApplication appOpen = new OpenApplication();
+            OpenApplication appOpen;
             for (int i = 0; i < this.m_openAppList.Count; i++)
             {
                 appOpen = (OpenApplication)m_openAppList[i];
@@ -705,8 +704,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
             }
             if (checkBoxBackground.Checked)
             {
-                EventArgs e1 = new EventArgs();
-                this.listBoxBackground_SelectedIndexChanged(this, e1);
+                this.listBoxBackground_SelectedIndexChanged(this, EventArgs.Empty);
             }
             if (this.checkBoxBackground.Checked && this.checkBoxBackground.Focused)
             {
@@ -858,7 +856,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
                     case "Background":
                         for (int i = 0; i < listA.Count; i++)
                         {
-                            bool isExit = false;
+                            bool isExist = false;
                             for (int j = 0; j < listB.Count; j++)
                             {
                                 if (
@@ -866,11 +864,11 @@ namespace Sony.PELVOVAN.Utility.VPSU
                                      && this.listBoxBackground.GetSelected(i) == BState(((CBackground)listB[j]).BackGroundState)
                                     )
                                 {
-                                    isExit = true;
+                                    isExist = true;
                                     break;
                                 }
                             }
-                            if (!isExit)
+                            if (!isExist)
                             {
                                 same = false;
                                 break;
@@ -881,7 +879,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
                     case "CloseApp":
                         for (int i = 0; i < listA.Count; i++)
                         {
-                            bool isExit = false;
+                            bool isExist = false;
                             for (int j = 0; j < listB.Count; j++)
                             {
                                 if (
@@ -891,11 +889,11 @@ namespace Sony.PELVOVAN.Utility.VPSU
                                     && ((CloseApplication)listA[i]).CloseAppShowName == ((CloseApplication)listB[j]).CloseAppShowName
                                     )
                                 {
-                                    isExit = true;
+                                    isExist = true;
                                     break;
                                 }
                             }
-                            if (!isExit)
+                            if (!isExist)
                             {
                                 same = false;
                                 break;
@@ -905,7 +903,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
                     case "OpenApp":
                         for (int i = 0; i < listA.Count; i++)
                         {
-                            bool isExit = false;
+                            bool isExist = false;
                             for (int j = 0; j < listB.Count; j++)
                             {
                                 if (((OpenApplication)listA[i]).OpenAppPath == ((OpenApplication)listB[j]).OpenAppPath
@@ -915,11 +913,11 @@ namespace Sony.PELVOVAN.Utility.VPSU
                                     &&((OpenApplication)listA[i]).OpenAppShowName==((OpenApplication)listB[j]).OpenAppShowName
                                     )
                                 {
-                                    isExit = true;
+                                    isExist = true;
                                     break;
                                 }
                             }
-                            if (!isExit)
+                            if (!isExist)
                             {
                                 same = false;
                                 break;

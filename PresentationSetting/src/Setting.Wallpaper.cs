@@ -102,27 +102,27 @@ namespace Sony.PELVOVAN.Utility.VPSU
 				int wZoom = Screen.PrimaryScreen.Bounds.Width / picturePreview.Width;
 				int hZoom = Screen.PrimaryScreen.Bounds.Height / picturePreview.Height;
 
-				string px;
+				string path;
 
-				Image thumbnial_Image;
+				Image thumbnailImage;
 				// Both an empty name and the localized "none" entry leave the preview exactly as
 				// cleared above.
 				if (fileName != "" && fileName != StringTable.BACKGROUND_NONE)
 				{
 					if (!File.Exists(fileName))
 					{
-						px = "";
+						path = "";
 					}
 					else
 					{
-						px = fileName;
+						path = fileName;
 					}
-					if (px != "")
+					if (path != "")
 					{
 						try
 						{
 							// Image.FromFile keeps the file locked until the image is disposed.
-							thumbnial_Image = Image.FromFile(px);
+							thumbnailImage = Image.FromFile(path);
 
 							switch (showMode)
 							{
@@ -138,13 +138,13 @@ namespace Sony.PELVOVAN.Utility.VPSU
 										// The thumbnail is a separate bitmap, so the full-size
 										// source can be disposed right after it is made; only the
 										// thumbnail stays on the control.
-										m_previewPicture = thumbnial_Image;
+										m_previewPicture = thumbnailImage;
 										// A 1024x768 image on a 1920x1080 screen with a 160x90
 										// preview uses zoom 12 both ways, giving an 85x64
 										// thumbnail. The preview keeps the screen's proportions,
 										// not the image's.
 										picturePreview.Image = m_previewPicture.GetThumbnailImage(m_previewPicture.Width / wZoom,
-											m_previewPicture.Height / hZoom, null, new IntPtr());
+											m_previewPicture.Height / hZoom, null, IntPtr.Zero);
 										picturePreview.SizeMode = PictureBoxSizeMode.CenterImage;
 										m_previewPicture.Dispose();
 									}
@@ -164,9 +164,9 @@ namespace Sony.PELVOVAN.Utility.VPSU
 									}
 									try
 									{
-										m_previewPicture = thumbnial_Image;
+										m_previewPicture = thumbnailImage;
 										picturePreview.Image = m_previewPicture.GetThumbnailImage(m_previewPicture.Width / wZoom,
-											m_previewPicture.Height / hZoom, null, new IntPtr());
+											m_previewPicture.Height / hZoom, null, IntPtr.Zero);
 										picturePreview.SizeMode = PictureBoxSizeMode.StretchImage;
 										m_previewPicture.Dispose();
 									}
@@ -186,11 +186,11 @@ namespace Sony.PELVOVAN.Utility.VPSU
 									}
 									try
 									{
-										m_previewPicture = thumbnial_Image;
+										m_previewPicture = thumbnailImage;
 										// Tile mode puts the thumbnail in BackgroundImage so the
 										// PictureBox repeats it across the control.
 										picturePreview.BackgroundImage = m_previewPicture.GetThumbnailImage(m_previewPicture.Width / wZoom,
-											m_previewPicture.Height / hZoom, null, new IntPtr());
+											m_previewPicture.Height / hZoom, null, IntPtr.Zero);
 										m_previewPicture.Dispose();
 									}
 									catch (Exception ex)
@@ -234,7 +234,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 			pictureBoxBackground.Enabled = true;
 			try
 			{
-				string px = "";
+				string path = "";
 				// If listBoxBackground.SelectedItems.Count != 0; have SelectedItems
 				if (listBoxBackground.SelectedItems.Count != 0)
 				{
@@ -294,10 +294,10 @@ namespace Sony.PELVOVAN.Utility.VPSU
 
 					// This branch runs with no selection, where SelectedIndex is -1 and the
 					// indexer throws; the outer catch then only logs it.
-					px = ((CBackground)m_BackgroundList[listBoxBackground.SelectedIndex]).BackGroundPathName;
-					if (px != "")
+					path = ((CBackground)m_BackgroundList[listBoxBackground.SelectedIndex]).BackGroundPathName;
+					if (path != "")
 					{
-						if (px == StringTable.BACKGROUND_NONE)
+						if (path == StringTable.BACKGROUND_NONE)
 						{
 							pictureBoxBackground.BackgroundImage = null;
 							pictureBoxBackground.Image = null;
@@ -305,7 +305,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 						}
 						else
 						{
-							if (!this.PreviewPicture(px))
+							if (!this.PreviewPicture(path))
 							{
 								pictureBoxBackground.Image = null;
 							}
@@ -314,11 +314,11 @@ namespace Sony.PELVOVAN.Utility.VPSU
 							if (comboBoxStyle.Text == comboBoxStyle.Items[0].ToString())
 							{
 								mode = 0;
-								thumShowObject.PreView(this.pictureBoxBackground, px, mode);
+								thumShowObject.PreView(this.pictureBoxBackground, path, mode);
 							}
 							else if (comboBoxStyle.Text == comboBoxStyle.Items[2].ToString())
 							{
-								if (!this.PreviewPicture(px))
+								if (!this.PreviewPicture(path))
 								{
 									pictureBoxBackground.Image = null;
 								}
@@ -327,7 +327,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
 							else if (comboBoxStyle.Text == comboBoxStyle.Items[1].ToString())
 							{
 								mode = 2;
-								thumShowObject.PreView(this.pictureBoxBackground, px, mode);
+								thumShowObject.PreView(this.pictureBoxBackground, path, mode);
 							}
 						}
 					}
@@ -522,15 +522,15 @@ namespace Sony.PELVOVAN.Utility.VPSU
 		{
 			try
 			{
-				int m_Size;
+				int width;
 				for( int i = 0 ; i < m_BackgroundList.Count ; i ++ )
 				{
 					// Every draw of any item re-measures all entries so the horizontal scroll
 					// extent fits the widest name plus 20 pixels.
-					m_Size = (int)e.Graphics.MeasureString( ((CBackground)m_BackgroundList[i]).BackGroundShowName.ToString() , this.listBoxBackground.Font ).Width;
-					if ( m_ScrollMax < m_Size )
+					width = (int)e.Graphics.MeasureString( ((CBackground)m_BackgroundList[i]).BackGroundShowName , this.listBoxBackground.Font ).Width;
+					if ( m_ScrollMax < width )
 					{
-						m_ScrollMax = m_Size;
+						m_ScrollMax = width;
 					}
 					if ( this.listBoxBackground.HorizontalExtent < m_ScrollMax )
 					{
@@ -679,8 +679,8 @@ namespace Sony.PELVOVAN.Utility.VPSU
 		{
 			// The help file is looked for next to the executable, not the working folder.
 			string fileName = Application.StartupPath + "\\PELVOVAN Presentation Setting.chm";
-			FileInfo CHM = new FileInfo(fileName);
-			if (!CHM.Exists)
+			FileInfo helpFile = new FileInfo(fileName);
+			if (!helpFile.Exists)
 			{
 				MessageBox.Show(StringTable.DLL_NOT_FOUND, StringTable.PRESENTATION_SETTING_FORM, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
@@ -697,8 +697,8 @@ namespace Sony.PELVOVAN.Utility.VPSU
 		private void Setting_HelpRequested(object sender, System.Windows.Forms.HelpEventArgs hlpevent)
 		{
 			string fileName = Application.StartupPath + "\\PELVOVAN Presentation Setting.chm";
-			FileInfo CHM = new FileInfo(fileName);
-			if (!CHM.Exists)
+			FileInfo helpFile = new FileInfo(fileName);
+			if (!helpFile.Exists)
 			{
 				MessageBox.Show(StringTable.DLL_NOT_FOUND, StringTable.PRESENTATION_SETTING_FORM, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}

@@ -53,7 +53,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
         /// <summary>
         /// These names match the last segment of STATE1_SETTING and STATE0_SETTING.
         /// </summary>
-        private const string STATE_ACTIVENESS = "0";
+        private const string STATE_INACTIVE = "0";
         //-------------------------------------------------------------------
         //                                   Show / Hide Window Control With VPSU
         //-------------------------------------------------------------------
@@ -161,7 +161,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
         
         private int m_openScrollMax;
         private int m_closeScrollMax;
-        private bool m_wallPaerExist = true;
+        private bool m_wallPaperExist = true;
         
         
         #endregion
@@ -208,12 +208,12 @@ namespace Sony.PELVOVAN.Utility.VPSU
                 {
                     /// get the dll file installed path.
                     string path = System.Windows.Forms.Application.StartupPath;
-                    FileInfo dm = new FileInfo(path + "\\" + DATA_DLL);
-                    FileInfo v5sudll = new FileInfo(path + "\\" + VPSU_DLL);
+                    FileInfo dataDll = new FileInfo(path + "\\" + DATA_DLL);
+                    FileInfo vpsuDll = new FileInfo(path + "\\" + VPSU_DLL);
 
                     // Both DLLs must sit next to the executable; if either is missing, a warning
                     // is shown and the program ends before any form is built.
-                    if (dm.Exists == false || v5sudll.Exists == false)
+                    if (dataDll.Exists == false || vpsuDll.Exists == false)
                     {
                         MessageBox.Show(StringTable.DLL_NOT_FOUND, StringTable.PRESENTATION_SETTING_FORM,
                                                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -266,10 +266,10 @@ namespace Sony.PELVOVAN.Utility.VPSU
 
         public static void HandleRunningInstance(Process instance)
         {
-            // WS_SHOWNORMAL has the value 1, the show command that restores a minimized window. It
+            // SW_SHOWNORMAL has the value 1, the show command that restores a minimized window. It
             // is sent before SetForegroundWindow so the window is visible when brought to the
             // front. MainWindowHandle is zero if the other process has no main window yet.
-            ShowWindowAsync(instance.MainWindowHandle, WS_SHOWNORMAL);
+            ShowWindowAsync(instance.MainWindowHandle, SW_SHOWNORMAL);
             SetForegroundWindow(instance.MainWindowHandle);
         }
 
@@ -293,7 +293,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
         private const int ICON_BMP  = 1;
         private const int ICON_JPG  = 2;
         private const int ICON_PNG  = 3;
-        private const int WS_SHOWNORMAL = 1;  
+        private const int SW_SHOWNORMAL = 1;  
         /// <summary>
         /// Show command for ShellExecute's nShowCmd: it shows the window at its current size and
         /// position.
@@ -301,7 +301,7 @@ namespace Sony.PELVOVAN.Utility.VPSU
         private const int SW_SHOW = 5;
         #endregion
 
-        #region API_1
+        #region Shell API
         //analysis shor cut for path and argument information
         [DllImport("VPSUDll.dll", EntryPoint = "ParseLnk", CharSet = CharSet.Unicode)]
         public static extern int ParseLnk(string ShortcutFile, ref string pathLnk,
